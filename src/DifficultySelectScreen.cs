@@ -1,7 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
-using HighscoresLibrary;
-using BronzeCardLibrary;
 
 namespace CALBERA
 {

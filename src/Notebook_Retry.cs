@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework.Input;
 using ZoomEngine.Animation;
 
 #if !WINDOWS_PHONE
-using Microsoft.Xna.Framework.Storage;
 #endif
 
 namespace CALBERA
