@@ -11,7 +11,7 @@ namespace CALBERA
 {
 	/// <summary>
 	/// Splash screen shown at startup: counts down two seconds over a four-layer scrolling
-	/// backdrop, then loads the intro behind a fresh background screen.
+	/// backdrop, then loads the intro over the attract sequence (IntroBackgroundScreen).
 	/// </summary>
 	class CALBERAScreen : GameScreen
 	{
@@ -128,7 +128,7 @@ namespace CALBERA
 				// until this screen stops being active.
 				if (count < 0.0)
 				{
-					LoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new IntroScreen());	
+					LoadingScreen.Load(ScreenManager, false, null, new IntroBackgroundScreen(), new IntroScreen());	
 				}
 				
 				foreach (GameObject g in bg.objects)

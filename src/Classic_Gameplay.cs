@@ -759,19 +759,19 @@ namespace CALBERA
             {
                 // Layers are drawn from the slowest, bg4, to the fastest, bg. The alpha is forced
                 // to 255 so that only the tint of bgColor changes, for example red during a crash.
-                spriteBatch.Draw(this.background1, g.position, null, new Color(this.bgColor.R, this.bgColor.G, this.bgColor.B, 255), g.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
+                spriteBatch.Draw(this.background1, g.position, null, new Color(this.bgColor.R, this.bgColor.G, this.bgColor.B, (byte)255), g.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
             }
             foreach (GameObject g in bg3.objects)
             {
-                spriteBatch.Draw(this.background4, g.position, null, new Color(this.bgColor.R, this.bgColor.G, this.bgColor.B, 255), g.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
+                spriteBatch.Draw(this.background4, g.position, null, new Color(this.bgColor.R, this.bgColor.G, this.bgColor.B, (byte)255), g.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
             }
             foreach (GameObject g in bg2.objects)
             {
-                spriteBatch.Draw(this.background3, g.position, null, new Color(this.bgColor.R, this.bgColor.G, this.bgColor.B, 255), g.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
+                spriteBatch.Draw(this.background3, g.position, null, new Color(this.bgColor.R, this.bgColor.G, this.bgColor.B, (byte)255), g.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
             }
             foreach (GameObject g in bg.objects)
             {
-                spriteBatch.Draw(this.background2, g.position, null, new Color(this.bgColor.R, this.bgColor.G, this.bgColor.B, 255), g.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
+                spriteBatch.Draw(this.background2, g.position, null, new Color(this.bgColor.R, this.bgColor.G, this.bgColor.B, (byte)255), g.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
             }
 
             floor.Draw(spriteBatch);

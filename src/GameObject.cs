@@ -25,6 +25,7 @@ namespace CALBERA
         public Vector2 velocity;
         public Color[] colorData;
         public Rectangle rect;
+        public float depth;
 
         public bool alive = true;
         public bool hit = false;

@@ -301,7 +301,7 @@ namespace CALBERA
             {
                 spriteBatch.Draw(background1,
                          go.position,
-                         null, new Color(bgColor.R, bgColor.G, bgColor.B, 255),
+                         null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255),
                          go.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0);
 
             }
@@ -311,7 +311,7 @@ namespace CALBERA
             {
                 spriteBatch.Draw(background4,
                          go.position,
-                         null, new Color(bgColor.R, bgColor.G, bgColor.B, 255),
+                         null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255),
                          go.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0);
 
             }
@@ -320,7 +320,7 @@ namespace CALBERA
             {
                 spriteBatch.Draw(background3,
                          go.position,
-                         null, new Color(bgColor.R, bgColor.G, bgColor.B, 255),
+                         null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255),
                          go.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0);
             }
 
@@ -329,7 +329,7 @@ namespace CALBERA
             {
                 spriteBatch.Draw(background2,
                          go.position,
-                         null, new Color(bgColor.R, bgColor.G, bgColor.B, 255),
+                         null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255),
                          go.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0);
             }
 

@@ -56,7 +56,7 @@ namespace CALBERA
                                     bool isSelected, GameTime gameTime)
         {
             // Draw the selected entry in white, otherwise near black.
-            Color color = isSelected ? Color.White : new Color(10, 10, 10, screen.TransitionAlpha);
+            Color color = isSelected ? Color.White : new Color((byte)10, (byte)10, (byte)10, screen.TransitionAlpha);
 
             double time = gameTime.TotalGameTime.TotalSeconds;
 
@@ -77,17 +77,17 @@ namespace CALBERA
             // grows the text evenly around it.
             Vector2 origin = new Vector2(font.MeasureString(text).X / 2, font.LineSpacing / 2);
             if (color == new Color(0, 0, 0, 50))
-                spriteBatch.DrawString(font, text, position, new Color(0, 0, 0, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+                spriteBatch.DrawString(font, text, position, new Color((byte)0, (byte)0, (byte)0, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
             // Eight copies offset one pixel in every direction form the outline. They are drawn
             // first, so the main text drawn last covers their centre.
-            spriteBatch.DrawString(font, text, position + new Vector2(1, -1), new Color(75, 75, 135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
-            spriteBatch.DrawString(font, text, position + new Vector2(1, 0), new Color(75, 75, 135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
-            spriteBatch.DrawString(font, text, position + new Vector2(1, 1), new Color(75, 75, 135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
-            spriteBatch.DrawString(font, text, position + new Vector2(0, 1), new Color(75, 75, 135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
-            spriteBatch.DrawString(font, text, position + new Vector2(-1, 1), new Color(75, 75, 135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
-            spriteBatch.DrawString(font, text, position + new Vector2(-1, 0), new Color(75, 75, 135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
-            spriteBatch.DrawString(font, text, position + new Vector2(-1, -1), new Color(75, 75, 135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
-            spriteBatch.DrawString(font, text, position + new Vector2(0, -1), new Color(75, 75, 135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+            spriteBatch.DrawString(font, text, position + new Vector2(1, -1), new Color((byte)75, (byte)75, (byte)135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+            spriteBatch.DrawString(font, text, position + new Vector2(1, 0), new Color((byte)75, (byte)75, (byte)135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+            spriteBatch.DrawString(font, text, position + new Vector2(1, 1), new Color((byte)75, (byte)75, (byte)135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+            spriteBatch.DrawString(font, text, position + new Vector2(0, 1), new Color((byte)75, (byte)75, (byte)135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+            spriteBatch.DrawString(font, text, position + new Vector2(-1, 1), new Color((byte)75, (byte)75, (byte)135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+            spriteBatch.DrawString(font, text, position + new Vector2(-1, 0), new Color((byte)75, (byte)75, (byte)135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+            spriteBatch.DrawString(font, text, position + new Vector2(-1, -1), new Color((byte)75, (byte)75, (byte)135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+            spriteBatch.DrawString(font, text, position + new Vector2(0, -1), new Color((byte)75, (byte)75, (byte)135, screen.TransitionAlpha), 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
 
             spriteBatch.DrawString(font, text, position, color, 0, origin, scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
         }

@@ -119,7 +119,7 @@ namespace CALBERA
                                     (byte)25,
                                     TransitionAlpha);
 
-            Color textColor = new Color(255, 255, 255, TransitionAlpha);
+            Color textColor = new Color((byte)255, (byte)255, (byte)255, TransitionAlpha);
 
             spriteBatch.Begin();
             spriteBatch.Draw(gradientTexture, background, color);

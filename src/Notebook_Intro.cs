@@ -238,7 +238,7 @@ namespace CALBERA
             // opacity, while the three nearer layers are tinted DimGray.
             foreach (GameObject go in bg4.objects)
             {
-                spriteBatch.Draw(background1, go.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, 255), go.rotation, Vector2.Zero, 1, SpriteEffects.None, 0);
+                spriteBatch.Draw(background1, go.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), go.rotation, Vector2.Zero, 1, SpriteEffects.None, 0);
             }
             foreach (GameObject go in bg3.objects)
             {

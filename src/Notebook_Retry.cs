@@ -352,7 +352,7 @@ namespace CALBERA
             {
 
                     spriteBatch.Draw(background1, g.position, null,
-                                    new Color(bgColor.R, bgColor.G, bgColor.B, 255), g.rotation,
+                                    new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), g.rotation,
                                     Vector2.Zero, 1.0f,
                                     SpriteEffects.None, 0);
             }

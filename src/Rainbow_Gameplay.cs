@@ -728,19 +728,19 @@ namespace CALBERA
             // ones.
             foreach (GameObject o in bg4.objects)
             {
-                spriteBatch.Draw(background1, o.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, 255), o.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
+                spriteBatch.Draw(background1, o.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), o.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
             }
             foreach (GameObject o in bg3.objects)
             {
-                spriteBatch.Draw(background4, o.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, 255), o.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
+                spriteBatch.Draw(background4, o.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), o.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
             }
             foreach (GameObject o in bg2.objects)
             {
-                spriteBatch.Draw(background3, o.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, 255), o.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
+                spriteBatch.Draw(background3, o.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), o.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
             }
             foreach (GameObject o in bg.objects)
             {
-                spriteBatch.Draw(background2, o.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, 255), o.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
+                spriteBatch.Draw(background2, o.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), o.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0f);
             }
             #endregion draw_backgrounds
             floor.Draw(spriteBatch); ceiling.Draw(spriteBatch);

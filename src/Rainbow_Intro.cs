@@ -234,25 +234,25 @@ namespace CALBERA
             foreach (GameObject go in bg4.objects)
             {
                 spriteBatch.Draw(background1, go.position, null,
-                    new Color(bgColor.R, bgColor.G, bgColor.B, 255), go.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0);
+                    new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), go.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0);
             }
 
             foreach (GameObject go in bg3.objects)
             {
                 spriteBatch.Draw(background4, go.position, null,
-                    new Color(bgColor.R, bgColor.G, bgColor.B, 255), go.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0);
+                    new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), go.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0);
             }
 
             foreach (GameObject go in bg2.objects)
             {
                 spriteBatch.Draw(background3, go.position, null,
-                    new Color(bgColor.R, bgColor.G, bgColor.B, 255), go.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0);
+                    new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), go.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0);
             }
 
             foreach (GameObject go in bg.objects)
             {
                 spriteBatch.Draw(background2, go.position, null,
-                    new Color(bgColor.R, bgColor.G, bgColor.B, 255), go.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0);
+                    new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), go.rotation, Vector2.Zero, 1f, SpriteEffects.None, 0);
             }
 
             if (GameSession.mode == "Double Rainbow" && !GameSession.multiplayer)

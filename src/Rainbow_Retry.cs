@@ -423,25 +423,25 @@ namespace CALBERA
                 // Alpha is forced to 255 so the backdrop stays opaque whatever alpha bgColor
                 // carries.
                 spriteBatch.Draw(background1, obj.position, null,
-                       new Color(bgColor.R, bgColor.G, bgColor.B, 255), obj.rotation, Vector2.Zero, 1, SpriteEffects.None, 0.0f);
+                       new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), obj.rotation, Vector2.Zero, 1, SpriteEffects.None, 0.0f);
             }
 
             foreach (GameObject obj in bg3.objects)
             {
                 spriteBatch.Draw(background4, obj.position, null,
-                       new Color(bgColor.R, bgColor.G, bgColor.B, 255), obj.rotation, Vector2.Zero, 1, SpriteEffects.None, 0.0f);
+                       new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), obj.rotation, Vector2.Zero, 1, SpriteEffects.None, 0.0f);
             }
 
             foreach (GameObject obj in bg2.objects)
             {
                 spriteBatch.Draw(background3, obj.position, null,
-                       new Color(bgColor.R, bgColor.G, bgColor.B, 255), obj.rotation, Vector2.Zero, 1, SpriteEffects.None, 0.0f);
+                       new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), obj.rotation, Vector2.Zero, 1, SpriteEffects.None, 0.0f);
             }
 
             foreach (GameObject obj in bg.objects)
             {
                 spriteBatch.Draw(background2, obj.position, null,
-                       new Color(bgColor.R, bgColor.G, bgColor.B, 255), obj.rotation, Vector2.Zero, 1, SpriteEffects.None, 0.0f);
+                       new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), obj.rotation, Vector2.Zero, 1, SpriteEffects.None, 0.0f);
             }
 
 

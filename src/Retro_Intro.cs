@@ -247,7 +247,7 @@ namespace CALBERA
                     background1,
                     background.position,
                     null,
-                    new Color(bgColor.R, bgColor.G, bgColor.B, 255),
+                    new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255),
                     background.rotation,
                     Vector2.Zero,
                     1.0f,

@@ -318,16 +318,16 @@ namespace CALBERA
             // Each layer's tiles pair a manager with a differently numbered texture; the drawing
             // order, not the names, decides depth.
             foreach (GameObject gameObject in bg4.objects)
-                spriteBatch.Draw(background1, gameObject.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, 255), gameObject.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(background1, gameObject.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), gameObject.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
 
             foreach (GameObject gameObject in bg3.objects)
-                spriteBatch.Draw(background4, gameObject.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, 255), gameObject.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(background4, gameObject.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), gameObject.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
 
             foreach (GameObject gameObject in bg2.objects)
-                spriteBatch.Draw(background3, gameObject.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, 255), gameObject.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(background3, gameObject.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), gameObject.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
 
             foreach (GameObject gameObject in bg.objects)
-                spriteBatch.Draw(background2, gameObject.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, 255), gameObject.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(background2, gameObject.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), gameObject.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
 
             // Draw Slate
             switch (GameSession.chapter)

@@ -898,22 +898,22 @@ namespace CALBERA
             // order.
             foreach (GameObject O in bg4.objects)
             {
-                sB.Draw(background1, O.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, 255), O.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0f);
+                sB.Draw(background1, O.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), O.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0f);
             }
  
             foreach (GameObject O in bg3.objects)
             {
-                sB.Draw(background4, O.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, 255), O.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0f);
+                sB.Draw(background4, O.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), O.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0f);
             }
  
             foreach (GameObject O in bg2.objects)
             {
-                sB.Draw(background3, O.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, 255), O.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0f);
+                sB.Draw(background3, O.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), O.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0f);
             }
  
             foreach (GameObject O in bg.objects)
             {
-                sB.Draw(background2, O.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, 255), O.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0f);
+                sB.Draw(background2, O.position, null, new Color(bgColor.R, bgColor.G, bgColor.B, (byte)255), O.rotation, Vector2.Zero, 1.0f, SpriteEffects.None, 0f);
             }
  
             floor.Draw(sB);
