@@ -31,8 +31,6 @@ namespace Game.Tests
             Game.RunOneFrame();
             typeof(Keyboard).GetMethod("SetKeys", BindingFlags.Static | BindingFlags.NonPublic)
                 .Invoke(null, new object[] { keys });
-            // With no window manager under Xvfb the window may never be told it has focus.
-            typeof(Microsoft.Xna.Framework.Game).GetProperty("IsActive").SetValue(Game, true);
         }
 
         public ScreenManager Screens => Game1.screenManager;
