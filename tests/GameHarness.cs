@@ -74,12 +74,18 @@ namespace Game.Tests
         /// <summary>Sets trial or full game, then starts over from the given screens.</summary>
         public void Start(bool trial, params GameScreen[] screens)
         {
+            Start(trial, screens.Select(s => (Func<GameScreen>)(() => s)).ToArray());
+        }
+
+        /// <summary>As Start, for screens that read the trial setting when they are made.</summary>
+        public void Start(bool trial, params Func<GameScreen>[] screens)
+        {
             Guide.IsTrialMode = trial;
             Frames(1);
             foreach (GameScreen screen in Screens.GetScreens())
                 Screens.RemoveScreen(screen);
-            foreach (GameScreen screen in screens)
-                Screens.AddScreen(screen, PlayerIndex.One);
+            foreach (Func<GameScreen> screen in screens)
+                Screens.AddScreen(screen(), PlayerIndex.One);
             Frames(1);
         }
 
