@@ -47,40 +47,34 @@ namespace CALBERA
 
         public bool IsNewKeyPress(Keys key, PlayerIndex? controllingPlayer, out PlayerIndex playerIndex)
         {
-            if (controllingPlayer.HasValue)
-            {
-                playerIndex = controllingPlayer.Value;
-
-                int i = (int)playerIndex;
-
-                return CurrentKeyboardStates[i].IsKeyDown(key) && LastKeyboardStates[i].IsKeyUp(key);
-            }
-
-            for (playerIndex = PlayerIndex.One; (int)playerIndex < MaxInputs; playerIndex++)
-            {
-                if (IsNewKeyPress(key, playerIndex, out playerIndex))
-                    return true;
-            }
-
-            playerIndex = PlayerIndex.One;
-            return false;
+            return IsNewPress(i => CurrentKeyboardStates[i].IsKeyDown(key) && LastKeyboardStates[i].IsKeyUp(key),
+                              controllingPlayer, out playerIndex);
         }
 
         public bool IsNewButtonPress(Buttons button, PlayerIndex? controllingPlayer, out PlayerIndex playerIndex)
         {
+            return IsNewPress(i => CurrentGamePadStates[i].IsButtonDown(button) && LastGamePadStates[i].IsButtonUp(button),
+                              controllingPlayer, out playerIndex);
+        }
+
+        /// <summary>
+        /// Asks pressedBy of the controlling player, or of each player in turn when it is null.
+        /// </summary>
+        bool IsNewPress(Func<int, bool> pressedBy, PlayerIndex? controllingPlayer, out PlayerIndex playerIndex)
+        {
             if (controllingPlayer.HasValue)
             {
                 playerIndex = controllingPlayer.Value;
-
-                int i = (int)playerIndex;
-
-                return CurrentGamePadStates[i].IsButtonDown(button) && LastGamePadStates[i].IsButtonUp(button);
+                return pressedBy((int)playerIndex);
             }
 
-            for (playerIndex = PlayerIndex.One; (int)playerIndex < MaxInputs; playerIndex++)
+            for (int i = 0; i < MaxInputs; i++)
             {
-                if (IsNewButtonPress(button, playerIndex, out playerIndex))
+                if (pressedBy(i))
+                {
+                    playerIndex = (PlayerIndex)i;
                     return true;
+                }
             }
 
             playerIndex = PlayerIndex.One;
