@@ -122,12 +122,7 @@ namespace Game.Tests
         /// <summary>Runs frames until the mode's screen of that name is on top and fully on.</summary>
         GameScreen Wait(string prefix, string name)
         {
-            Type type = typeof(Game1).Assembly.GetType("CALBERA." + prefix + "_" + name);
-            for (int i = 0; i < 600 && !(type.IsInstanceOfType(game.Top) && game.Top.ScreenState == ScreenState.Active); i++)
-                game.Frames(1);
-            Assert.IsType(type, game.Top);
-            Assert.Equal(ScreenState.Active, game.Top.ScreenState);
-            return game.Top;
+            return game.WaitFor(typeof(Game1).Assembly.GetType("CALBERA." + prefix + "_" + name));
         }
     }
 }

@@ -61,13 +61,18 @@ namespace Game.Tests
         /// <summary>Runs frames until a screen of type T is on top and fully on.</summary>
         public T WaitFor<T>(int maxFrames = 600) where T : GameScreen
         {
+            return (T)WaitFor(typeof(T), maxFrames);
+        }
+
+        public GameScreen WaitFor(Type type, int maxFrames = 600)
+        {
             for (int i = 0; i < maxFrames; i++)
             {
-                if (Top is T screen && screen.ScreenState == ScreenState.Active)
-                    return screen;
+                if (type.IsInstanceOfType(Top) && Top.ScreenState == ScreenState.Active)
+                    return Top;
                 Frames(1);
             }
-            throw new Xunit.Sdk.XunitException("waited for " + typeof(T).Name + ", top is " +
+            throw new Xunit.Sdk.XunitException("waited for " + type.Name + ", top is " +
                 string.Join(", ", Screens.GetScreens().Select(s => s.GetType().Name + ":" + s.ScreenState)));
         }
 
