@@ -82,12 +82,12 @@ namespace CALBERA
         }
 
         /// <summary>
-        /// Enter, Space, A or Start.
+        /// Space, A or Start. Not Enter: the game's own screens read Enter as the pad's B, so an
+        /// Enter that selects would, still held, go straight back out of the screen it opens.
         /// </summary>
         public bool IsMenuSelect(PlayerIndex? controllingPlayer, out PlayerIndex playerIndex)
         {
-            return IsNewKeyPress(Keys.Enter, controllingPlayer, out playerIndex) ||
-                   IsNewKeyPress(Keys.Space, controllingPlayer, out playerIndex) ||
+            return IsNewKeyPress(Keys.Space, controllingPlayer, out playerIndex) ||
                    IsNewButtonPress(Buttons.A, controllingPlayer, out playerIndex) ||
                    IsNewButtonPress(Buttons.Start, controllingPlayer, out playerIndex);
         }

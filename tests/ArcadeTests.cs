@@ -74,7 +74,7 @@ namespace Game.Tests
 
             game.Press(Keys.Enter);
             game.WaitFor<MainMenuScreen>();
-            game.Press(Keys.Down, Keys.Down, Keys.Enter);
+            game.Press(Keys.Down, Keys.Down, Keys.Space);
             HiScoreScreen board = game.WaitFor<HiScoreScreen>();
             listed((Highscore[])typeof(HiScoreScreen).GetField("classicScores", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(board));
         }
@@ -89,7 +89,7 @@ namespace Game.Tests
             game.WaitFor<PlayerSelectScreen>();
             Select(players - 1);
             game.WaitFor<DifficultySelectScreen>();
-            game.Press(Keys.Up, Keys.Up, Keys.Enter);
+            game.Press(Keys.Up, Keys.Up, Keys.Space);
             game.WaitFor<ModeSelectScreen>();
             Select(mode);
         }
@@ -98,7 +98,7 @@ namespace Game.Tests
         {
             for (int i = 0; i < downs; i++)
                 game.Press(Keys.Down);
-            game.Press(Keys.Enter);
+            game.Press(Keys.Space);
         }
 
         /// <summary>Intro, one press to leave pregame and no thrust after it: the crash brings the retry screen.</summary>

@@ -22,7 +22,7 @@ namespace Game.Tests
             game.WaitFor<IntroScreen>(400);
             Assert.Contains(game.Screens.GetScreens(), s => s is IntroBackgroundScreen);
 
-            game.Press(Keys.Enter);
+            game.Press(Keys.Space);
             game.WaitFor<PressStartScreen>();
         }
     }

@@ -123,7 +123,7 @@ namespace Game.Tests
             game.Press(Keys.Escape);
             Choose("Quit Game");
             game.WaitFor<MessageBoxScreen>();
-            game.Press(Keys.Enter);
+            game.Press(Keys.Space);
             game.WaitFor<MainMenuScreen>();
         }
 
@@ -158,7 +158,7 @@ namespace Game.Tests
             Assert.False(exiting);
 
             game.Game.Exiting += onExit;
-            game.Press(Keys.Enter);
+            game.Press(Keys.Space);
             game.Game.Exiting -= onExit;
             Assert.True(exiting);
         }
@@ -171,23 +171,66 @@ namespace Game.Tests
             Assert.Equal("Hi Scores Only Available With the Full Game", Message(game.WaitFor<MessageBoxScreen>()));
         }
 
+        /// <summary>Every key that InputState takes as menu select.</summary>
+        public static IEnumerable<object[]> SelectKeys()
+        {
+            return Enum.GetValues<Keys>().Where(key =>
+            {
+                InputState input = new InputState();
+                input.CurrentKeyboardStates[0] = new KeyboardState(key);
+                PlayerIndex player;
+                return input.IsMenuSelect(PlayerIndex.One, out player);
+            }).Select(key => new object[] { key });
+        }
+
+        /// <summary>
+        /// A select held as a person holds a key opens the entry's screen and goes no further,
+        /// though the game's own screens read Enter as the pad's B.
+        /// </summary>
+        [Theory]
+        [MemberData(nameof(SelectKeys))]
+        public void HeldSelectStopsAtTheScreenItOpens(Keys key)
+        {
+            MainMenu(false);
+            Choose("STORY MODE");
+            Choose("REGULAR - 10 LIVES");
+            Choose("THE DOORWAY TO THE GOD", key, 6);
+            Story_Intro intro = game.WaitFor<Story_Intro>();
+            game.Frames(60);
+            Assert.Same(intro, game.Top);
+
+            bool exiting = false;
+            EventHandler<ExitingEventArgs> onExit = (s, e) => { exiting = true; e.Cancel = true; };
+            MainMenu(true);
+            game.Game.Exiting += onExit;
+            Choose("EXIT", key, 6);
+            game.Frames(60);
+            game.Game.Exiting -= onExit;
+            Assert.False(exiting);
+            // A held A or Space asks the store, as the screen's own comment says: that popup may cover it.
+            Assert.IsType<PurchaseExitScreen>(game.Screens.GetScreens().Last(s => !s.IsPopup));
+        }
+
         MainMenuScreen MainMenu(bool trial)
         {
             game.Start(trial, new BackgroundScreen(), new PressStartScreen());
             game.WaitFor<PressStartScreen>();
-            game.Press(Keys.Enter);
+            game.Press(Keys.Space);
             return game.WaitFor<MainMenuScreen>();
         }
 
-        /// <summary>Moves the top menu's selection to the entry with this label and selects it.</summary>
-        void Choose(string label)
+        /// <summary>
+        /// Moves the top menu's selection to the entry with this label and selects it, with the
+        /// key held down for the given frames.
+        /// </summary>
+        void Choose(string label, Keys key = Keys.Space, int frames = 1)
         {
             MenuScreen menu = game.WaitFor<MenuScreen>();
             int entry = Entries(menu).FindIndex(e => e.Text == label);
             Assert.True(entry >= 0, label);
             for (int i = 0; i < 8 && (int)typeof(MenuScreen).GetField("selectedEntry", Private).GetValue(menu) != entry; i++)
                 game.Press(Keys.Down);
-            game.Press(Keys.Enter);
+            game.Hold(frames, key);
         }
 
         static List<MenuEntry> Entries(MenuScreen menu)

@@ -147,7 +147,7 @@ namespace Game.Tests
             game.WaitFor<PauseMenuScreen>();
 
             game.Press(moves);
-            game.Press(Keys.Enter);
+            game.Press(Keys.Space);
 
             if (resumes)
                 Assert.True(menu.IsExiting);
@@ -239,7 +239,7 @@ namespace Game.Tests
         {
             Probe screen = new Probe(false, 0, 0);
             game.Start(false, screen);
-            game.Hold(5, Keys.Enter);
+            game.Hold(5, Keys.Space);
             Assert.Equal(new[] { PlayerIndex.One }, screen.Selects);
 
             InputState input = new InputState();
