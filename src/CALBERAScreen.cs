@@ -157,7 +157,6 @@ namespace CALBERA
 					}
 				}
 				
-				// bg4 is never updated here, so the farthest layer stays still on this screen.
 				foreach (GameObject g in bg3.objects)
 				{
 					if (g.position.X < -1280.0f)
@@ -167,6 +166,18 @@ namespace CALBERA
 					else
 					{
 						g.Update(gameTime);	
+					}
+				}
+
+				foreach (GameObject g in bg4.objects)
+				{
+					if (g.position.X < -1280.0f)
+					{
+						g.position.X = 1280.0f;
+					}
+					else
+					{
+						g.Update(gameTime);
 					}
 				}
 			}

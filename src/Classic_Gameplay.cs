@@ -126,7 +126,7 @@ namespace CALBERA
             explosionTextures = new List<Texture2D>();
             explosionTextures.Add(content.Load<Texture2D>("Images/circle"));
             
-            explosionEngine = new ParticleEngine(textures, new Vector2(400, 300));
+            explosionEngine = new ParticleEngine(explosionTextures, new Vector2(400, 300));
 
             particleEngine.mode = "rocket";
             explosionEngine.mode = "powerup";

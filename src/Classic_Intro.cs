@@ -172,6 +172,14 @@ namespace CALBERA
                     else
                         gO.Update(gameTime);
                 }
+
+                foreach (GameObject gO in bg4.objects)
+                {
+                    if (gO.position.X < -1280)
+                        gO.position.X = 1280;
+                    else
+                        gO.Update(gameTime);
+                }
             }
         }
 

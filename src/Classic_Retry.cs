@@ -259,6 +259,12 @@ namespace CALBERA
                     if (bgMember.position.X < -1280) bgMember.position.X = 1280;
                     else bgMember.Update(gameTime);
                 }
+
+                foreach (GameObject bgMember in bg4.objects)
+                {
+                    if (bgMember.position.X < -1280) bgMember.position.X = 1280;
+                    else bgMember.Update(gameTime);
+                }
             }
         }
 

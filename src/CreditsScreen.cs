@@ -153,6 +153,18 @@ namespace CALBERA
                         go.Update(gameTime);
                     }
                 }
+
+                foreach (GameObject go in bg4.objects)
+                {
+                    if (go.position.X < -1280)
+                    {
+                        go.position.X = 1280;
+                    }
+                    else
+                    {
+                        go.Update(gameTime);
+                    }
+                }
             }
         }
 

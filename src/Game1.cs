@@ -47,6 +47,7 @@ namespace CALBERA
             Content.RootDirectory = "Content";
 
             GamerServices = new GamerServicesComponent(this);
+            Components.Add(GamerServices);
 
             screenManager = new ScreenManager(this);
             Components.Add(screenManager);

@@ -192,7 +192,7 @@ namespace CALBERA
             if (countDown < 0)
             {
                 // FIRE EM ALL!
-                asteroid = new GameObject(asteroidTextures[random.Next(0, 3)],
+                asteroid = new GameObject(asteroidTextures[random.Next(0, 4)],
                          new Vector2(1280*(float)random.NextDouble(),720 * (float)random.NextDouble()),
                          Vector2.Zero);
                 // Asteroids spawned in the right half move right and those in the left half move
@@ -258,8 +258,20 @@ namespace CALBERA
 
             }
 
-            // bg4 has no update loop here, so the layer drawn with background1 never moves.
             foreach (GameObject go in bg3.objects)
+            {
+                if (go.position.X < -1280)
+                {
+                    go.position.X = 1280;
+                }
+                else
+                {
+                    go.Update(gameTime);
+                }
+
+            }
+
+            foreach (GameObject go in bg4.objects)
             {
                 if (go.position.X < -1280)
                 {

@@ -74,7 +74,7 @@ namespace CALBERA
 
         protected virtual void OnSelectEntry(int entryIndex, PlayerIndex playerIndex)
         {
-            menuEntries[selectedEntry].OnSelectEntry(playerIndex);
+            menuEntries[entryIndex].OnSelectEntry(playerIndex);
         }
 
         protected virtual void OnCancel(PlayerIndex playerIndex)

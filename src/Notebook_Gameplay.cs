@@ -160,7 +160,7 @@ namespace CALBERA
             };
 
             //particle engine
-            explosionEngine = new ParticleEngine(textures, new Vector2(400, 300));
+            explosionEngine = new ParticleEngine(explosionTextures, new Vector2(400, 300));
 
             //modes
             particleEngine.mode = "rocket";

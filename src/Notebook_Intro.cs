@@ -177,6 +177,15 @@ namespace CALBERA
                         o.Update(gameTime);
 
                 }
+
+                foreach (GameObject o in bg4.objects)
+                {
+                    if (o.position.X < -1280)
+                        o.position.X = 1280;
+                    else
+                        o.Update(gameTime);
+
+                }
             }
 
         }

@@ -255,6 +255,14 @@ namespace CALBERA
                     else
                         g.Update(gameTime);
                 }
+
+                foreach (GameObject g in bg4.objects)
+                {
+                    if (g.position.X < -1280)
+                        g.position.X = 1280;
+                    else
+                        g.Update(gameTime);
+                }
             }
         }
 

@@ -189,14 +189,14 @@ namespace CALBERA
                 if (GameSession.currentPlayer() == GameSession.players[i])
                     nameColor = Color.Orange;
                 else
-                    nameColor = Color.White;
+                    nameColor = new Color(50, 50, 50);
 
                 Vector2 nameSize = nevis24.MeasureString(player.Name);
                 // Column i starts at xOffset + i*210. For example, with 2 players a 100-pixel name
                 // in column 1 lands at 430 + 210 + 55 = 695.
                 Vector2 namePos = new Vector2(xOffset + i * scoreSize + (scoreSize - nameSize.X) / 2, 200);
                 TextObject nameText = new TextObject(player.Name, nevis24, namePos);
-                nameText.textColor = new Color(50, 50, 50);
+                nameText.textColor = nameColor;
                 nameText.DrawWithStroke(spriteBatch, 0, new Color(30, 30, 30));
 
                 Vector2 hiLabelLength = nevisLabel.MeasureString("HI SCORE");

@@ -111,8 +111,8 @@ namespace CALBERA
             explosionTextures.Add(content.Load<Texture2D>("Images/diamond"));
 
             //load Particle engines - blast and rainbow
-            explosionEngine = new ParticleEngine(textures, new Vector2(400, 300));
-            rainbowEngine = new ParticleEngine(explosionTextures, new Vector2(400, 300));
+            explosionEngine = new ParticleEngine(explosionTextures, new Vector2(400, 300));
+            rainbowEngine = new ParticleEngine(textures, new Vector2(400, 300));
             
             particleEngine.mode = "rocket";
             rainbowEngine.mode = "rainbow";

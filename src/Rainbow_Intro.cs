@@ -168,6 +168,14 @@ namespace CALBERA
                     else
                         go.Update(gameTime);
                 }
+
+                foreach (GameObject go in bg4.objects)
+                {
+                    if (go.position.X < -1280)
+                        go.position.X = 1280;
+                    else
+                        go.Update(gameTime);
+                }
             }
         }
 

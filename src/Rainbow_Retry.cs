@@ -104,7 +104,7 @@ namespace CALBERA
             // used.
             quotes = crashQuotes();
 
-            quote = quotes[random.Next(0, quotes.Count - 1)];
+            quote = quotes[random.Next(0, quotes.Count)];
 
             // The text object is built only to wrap the quote. Its position is ignored because
             // Draw rebuilds it at textPosition every frame.
@@ -293,6 +293,18 @@ namespace CALBERA
                 }
 
                 foreach (GameObject obj in bg3.objects)
+                {
+                    if (obj.position.X < -1280)
+                    {
+                        obj.position.X = 1280;
+                    }
+                    else
+                    {
+                        obj.Update(gameTime);
+                    }
+                }
+
+                foreach (GameObject obj in bg4.objects)
                 {
                     if (obj.position.X < -1280)
                     {

@@ -183,6 +183,18 @@ namespace CALBERA
                         background.Update(gameTime);
                     }
                 }
+
+                foreach (GameObject background in bg4.objects)
+                {
+                    if (background.position.X < -1280)
+                    {
+                        background.position.X = 1280;
+                    }
+                    else
+                    {
+                        background.Update(gameTime);
+                    }
+                }
             }
         }
 

@@ -295,6 +295,17 @@ namespace CALBERA
 			}
 
 		}
+
+		foreach (var obj in bg4.objects)
+		{
+			if(obj.position.X < -1280)
+			{
+				obj.position.X = 1280;
+			}else{
+				obj.Update(gameTime);
+			}
+
+		}
               
             }
         }

@@ -142,13 +142,13 @@ namespace CALBERA
 			// at the controlling index.
 			string name = "";
 			// ControllingPlayer.Value throws if the screen was added with no controlling player.
-			if (Gamer.SignedInGamers[(int)ControllingPlayer.Value] == null)
+			if (Gamer.SignedInGamers[ControllingPlayer.Value] == null)
 			{
 				name = "Guest";		
 			}
 			else
 			{
-				name = Gamer.SignedInGamers[(int)ControllingPlayer.Value].Gamertag;
+				name = Gamer.SignedInGamers[ControllingPlayer.Value].Gamertag;
 			}
 			
 			// Each mode has five boards, keyed by the mode name plus 0 to 4, e.g. "Classic3"; a

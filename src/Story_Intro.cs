@@ -235,6 +235,7 @@ namespace CALBERA
 
         public override void UnloadContent()
         {
+            soundtrack.Stop(AudioStopOptions.AsAuthored);
             content.Unload();
         }
 
@@ -256,9 +257,10 @@ namespace CALBERA
                 foreach (GameObject gameObject in bg2.objects)
                     if (gameObject.position.X < -1280) gameObject.position.X = 1280; else gameObject.Update(gameTime); 
 
-                // bg4 is never updated here, so its farthest layer stays still even though it was
-                // given a velocity.
                 foreach (GameObject gameObject in bg3.objects)
+                    if (gameObject.position.X < -1280) gameObject.position.X = 1280; else gameObject.Update(gameTime);
+
+                foreach (GameObject gameObject in bg4.objects)
                     if (gameObject.position.X < -1280) gameObject.position.X = 1280; else gameObject.Update(gameTime);
             }
         }

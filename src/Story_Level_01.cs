@@ -197,7 +197,7 @@ namespace CALBERA
  
             explosionTextures = new List<Texture2D>();
             explosionTextures.Add(content.Load<Texture2D>("Images/circle"));
-            explosionEngine = new ParticleEngine(textures, new Vector2(400, 300));
+            explosionEngine = new ParticleEngine(explosionTextures, new Vector2(400, 300));
  
             particleEngine.mode = "rocket";
             explosionEngine.mode = "powerup";
@@ -389,6 +389,7 @@ namespace CALBERA
                     levelTimer = 123.0f;
                     break;
                 default:
+                    soundtrack = Game1.soundBank.GetCue("silence");
                     levelTimer = 150.0f;
                     break;
             }
@@ -433,6 +434,7 @@ namespace CALBERA
         /// </summary>
         public override void UnloadContent()
         {
+            soundtrack.Stop(AudioStopOptions.AsAuthored);
             content.Unload();
         }
  
@@ -469,6 +471,7 @@ namespace CALBERA
                     GameSession.chapter++;
                     if (GameSession.chapter == 6) GameSession.chapter = 0;
                     ScreenManager.AddScreen(new Story_Intro(), ControllingPlayer);
+                    ExitScreen();
                 }
                 else
                 {
@@ -515,12 +518,13 @@ namespace CALBERA
                         }
  
                         // After about three quarters of a second of crash, a fresh copy of this
-                        // screen is added. That reloads the stage, with its timer, score and
-                        // shield points reset by LoadContent.
+                        // screen is added and this one exits. That reloads the stage, with its
+                        // timer, score and shield points reset by LoadContent.
                         if (hitwait > 0.75)
                         {
                             hitwait = 0;
                             ScreenManager.AddScreen(new Story_Level_01(), ControllingPlayer);
+                            ExitScreen();
                         }
                     }
                     else
@@ -759,6 +763,19 @@ namespace CALBERA
                         }
 
                         foreach (GameObject O in bg3.objects)
+                        {
+                            if (O.position.X < -1280)
+                            {
+                                O.position.X = 1280;
+                                continue;
+                            }
+                            else
+                            {
+                                O.Update(gameTime);
+                            }
+                        }
+
+                        foreach (GameObject O in bg4.objects)
                         {
                             if (O.position.X < -1280)
                             {

@@ -57,7 +57,7 @@ namespace CALBERA
                     // lineWidth already includes the trailing spaces, and the test is strict. With
                     // maxLineWidth 100, a line at 60 and a 40-wide word, 100 is not below 100, so
                     // the word wraps.
-                    if (lineWidth + size.X < maxLineWidth)
+                    if (lineWidth == 0 || lineWidth + size.X < maxLineWidth)
                     {
                         sb.Append(word + " ");
                         lineWidth += size.X + spaceWidth;
@@ -75,10 +75,8 @@ namespace CALBERA
         
             public void DrawParagraph(SpriteBatch spriteBatch, float maxLineWidth)
             {
-            // Overwrites text with the wrapped string, so later draws and DrawWithStroke use the
-            // line breaks. A second call wraps the wrapped text again.
-            this.text = WrapText(this.font, this.text, maxLineWidth);
-            spriteBatch.DrawString(this.font, this.text, this.position, this.textColor);
+            // Draws the wrapped string and leaves text as it was, so every call wraps the same text.
+            spriteBatch.DrawString(this.font, WrapText(this.font, this.text, maxLineWidth), this.position, this.textColor);
             }
 
             /// <summary>
@@ -95,7 +93,7 @@ namespace CALBERA
                     {
                         Vector2 size = spriteFont.MeasureString(word);
 
-                        if (lineWidth + size.X < maxLineWidth)
+                        if (lineWidth == 0 || lineWidth + size.X < maxLineWidth)
                         {
                             sb.Append(word + " ");
                             lineWidth += size.X + spaceWidth;
@@ -173,7 +171,7 @@ namespace CALBERA
                 {
                     Vector2 size = spriteFont.MeasureString(word);
 
-                    if (lineWidth + size.X < maxLineWidth)
+                    if (lineWidth == 0 || lineWidth + size.X < maxLineWidth)
                     {
                         sb.Append(word + " ");
                         lineWidth += size.X + spaceWidth;
@@ -190,9 +188,8 @@ namespace CALBERA
 
             public void DrawParagraph2(SpriteBatch spriteBatch, float maxLineWidth)
             {
-            // Like DrawParagraph, this replaces text with the wrapped result.
-            this.text = WrapText2(this.font, this.text, maxLineWidth);
-            spriteBatch.DrawString(this.font, this.text, this.position, this.textColor);
+            // Like DrawParagraph, this leaves text as it was.
+            spriteBatch.DrawString(this.font, WrapText2(this.font, this.text, maxLineWidth), this.position, this.textColor);
             }
 
             #endregion

@@ -18,6 +18,7 @@ namespace Game.Tests
         [Fact]
         public void StartShowsSplashThenIntroThenPressStart()
         {
+            Assert.Contains(game.Game.GamerServices, game.Game.Components);
             game.Start(true, new CALBERAScreen());
             game.WaitFor<IntroScreen>(400);
             Assert.Contains(game.Screens.GetScreens(), s => s is IntroBackgroundScreen);

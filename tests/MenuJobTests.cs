@@ -51,16 +51,32 @@ namespace Game.Tests
             Story_Level_01 level = game.WaitFor<Story_Level_01>();
             Assert.Equal(("Story", 2, 1, 10), (GameSession.mode, GameSession.level, GameSession.chapter, Story_Level_01.powerup_count));
 
-            // A crash with no lives left starts the level again with the difficulty's lives.
+            // A crash with no lives left starts the level again with the difficulty's lives, and
+            // the crashed level goes.
+            Story_Level_01 crashed = level;
             Story_Level_01.powerup_count = -1;
             game.Frames(60);
-            Assert.NotSame(level, level = game.WaitFor<Story_Level_01>());
+            Assert.NotSame(crashed, level = game.WaitFor<Story_Level_01>());
             Assert.Equal(10, Story_Level_01.powerup_count);
+            Assert.DoesNotContain(crashed, game.Screens.GetScreens());
 
-            // The level's clock running out (180 s) ends the chapter.
+            // The level's clock running out (180 s) ends the chapter, and the level goes.
             typeof(Story_Level_01).GetField("levelTimer", Private).SetValue(level, -1.0);
             game.WaitFor<Story_Intro>();
             Assert.Equal(2, GameSession.chapter);
+            game.Frames(5);
+            Assert.DoesNotContain(level, game.Screens.GetScreens());
+        }
+
+        /// <summary>Past the fifth chapter, the level still plays, on the silence cue.</summary>
+        [Fact]
+        public void LevelPastTheLastChapterPlays()
+        {
+            GameSession.setChapter(5);
+            game.Start(false, new Story_Level_01());
+            game.WaitFor<Story_Level_01>();
+            game.Press(Keys.Space);
+            game.Frames(30);
         }
 
         [Theory]

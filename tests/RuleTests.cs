@@ -250,6 +250,28 @@ namespace Game.Tests
             Assert.False(input.IsMenuSelect(PlayerIndex.One, out player));
         }
 
+        // TextObject
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ParagraphDrawnEveryFrameKeepsItsText(bool doubleSpaced)
+        {
+            const string line = "Out beyond the edge of the universe.  Far past any celestial wilderness you could hope to imagine.";
+            TextObject paragraph = new TextObject(line, game.Screens.Font, Vector2.Zero);
+            SpriteBatch batch = game.Screens.SpriteBatch;
+            for (int frame = 0; frame < 3; frame++)
+            {
+                batch.Begin();
+                if (doubleSpaced)
+                    paragraph.DrawParagraph2(batch, 300);
+                else
+                    paragraph.DrawParagraph(batch, 300);
+                batch.End();
+            }
+            Assert.Equal(line, paragraph.text);
+        }
+
         // ParticleEngine
 
         [Theory]

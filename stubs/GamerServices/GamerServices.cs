@@ -32,8 +32,6 @@ namespace Microsoft.Xna.Framework.GamerServices
     public class SignedInGamerCollection
     {
         public SignedInGamer this[PlayerIndex index] { get { return null; } }
-
-        public SignedInGamer this[int index] { get { return null; } }
     }
 
     public class GamerServicesComponent : GameComponent
