@@ -296,7 +296,7 @@ namespace CALBERA
             }
 
             //ensure that gamepad isn't vibrating, since we return to gameplay screen
-            GamePad.SetVibration((PlayerIndex)0, 0.0f, 0.0f);
+            GamePad.SetVibration(PlayerIndex.One, 0.0f, 0.0f);
 
             if (gamePad.IsButtonDown(Buttons.A) || keyboard.IsKeyDown(Keys.Space))
             {

@@ -177,7 +177,7 @@ namespace CALBERA
                 // Floor tiles are laid edge to edge by texture width, with Y in the range 605 to
                 // 680. Their velocity is fixed here from the starting speed, so later pickups do
                 // not make the walls move faster.
-                GameObject object_obs = new GameObject(temp, new Vector2((float)i*temp.Width, 680 - ((float)random.NextDouble()*75)), new Vector2(-speed - 5, 0));
+                GameObject object_obs = new GameObject(temp, new Vector2(i*temp.Width, 680 - ((float)random.NextDouble()*75)), new Vector2(-speed - 5, 0));
                 floor.objects.Add(object_obs);
 
                 Texture2D temp2 = asteroidTextures[random.Next(0, 3)];

@@ -223,7 +223,7 @@ namespace CALBERA
                 To = 0.75f,
                 Duration = 15,
                 ProgressTransform = ProgressTransforms.Decelerate(2),
-                Apply = v => crash.scale = (float)v
+                Apply = v => crash.scale = v
             };
 
             crashAnim.Start();

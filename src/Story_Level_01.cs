@@ -949,7 +949,7 @@ namespace CALBERA
  
             // Progress is the share of the stage time already used. For example, 90 s left of 180
             // gives 100 - 50 = 50%.
-            int progress = (int)(100 - (Math.Round((levelTimer / (double)levelTimerInit) * 100)));
+            int progress = (int)(100 - (Math.Round((levelTimer / levelTimerInit) * 100)));
  
             TextObject tObj = new TextObject(progress.ToString() + "%", nevis72, scorePosition);
             tObj.DrawWithStroke(sB, 0f, new Color(75, 75, 135));

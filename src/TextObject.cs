@@ -30,7 +30,7 @@ namespace CALBERA
             this.position = position;
             // Half the measured width and half the font's line spacing; a 200-pixel-wide string
             // with a line spacing of 30 gives (100, 15).
-            this.center = new Vector2(font.MeasureString(text).X / 2, (int)font.LineSpacing / 2);
+            this.center = new Vector2(font.MeasureString(text).X / 2, font.LineSpacing / 2);
             this.textColor =  Color.White;
             this.shadowColor = Color.Black;
             this.shadowDepth = 1;
