@@ -166,9 +166,7 @@ namespace CALBERA
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
 
-            List <GameObject>temp;
-            temp = obstacles.objects;
-            foreach (GameObject go in temp)
+            foreach (GameObject go in obstacles.objects)
             {
                 // obstacle has reached its end destination, remove it
                 if (go.position.X < -129 || go.position.X > 1280)
