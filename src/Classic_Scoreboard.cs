@@ -159,7 +159,7 @@ namespace CALBERA
 
                 // Each player gets a column 210 pixels wide; initial is the left edge of the first
                 // column.
-                int startPosition = 210, initial = 0;
+                int width = 210, initial = 0;
 
                 // Fewer players start further right by half a column per missing player so the
                 // group stays centred, e.g. 4 players span 220 to 1060, and 2 players span 430 to
@@ -196,14 +196,14 @@ namespace CALBERA
                 Vector2 playerSize = nevis24.MeasureString(player.Name);
                 // Each text is centred in its column: column left edge plus half the spare width,
                 // e.g. with 2 players, i = 1 and a 100-wide name gives 430 + 210 + 55 = 695.
-                Vector2 positionP = new Vector2(initial + i * startPosition + (startPosition - playerSize.X) / 2, 2 * 100);
+                Vector2 positionP = new Vector2(initial + i * width + (width - playerSize.X) / 2, 2 * 100);
 
                 TextObject playerName = new TextObject(player.Name, nevis24, positionP);
                 playerName.textColor = c;
                 playerName.DrawWithStroke(spriteBatch, 2, new Color(30, 30, 30));
 
                 Vector2 labelHiscoreSize = nevisLabel.MeasureString("HI SCORE");
-                Vector2 positionHiscoreL = new Vector2(initial + i * startPosition + (startPosition - labelHiscoreSize.X) / 2, positionP.Y
+                Vector2 positionHiscoreL = new Vector2(initial + i * width + (width - labelHiscoreSize.X) / 2, positionP.Y
                     + playerSize.Y + 25);
                 TextObject labelHiscore = new TextObject("HI SCORE", nevisLabel, positionHiscoreL);
                 labelHiscore.DrawWithStroke(spriteBatch, 2, new Color(30, 30, 30));
@@ -211,31 +211,31 @@ namespace CALBERA
                 Vector2 hiscoreSize = nevis44.MeasureString(player.HiScore.ToString());
                 // The value is pulled up 10 pixels to sit close under its label; each new label
                 // sits 25 pixels below the previous value.
-                Vector2 positionHiscore = new Vector2(initial + i * startPosition + (startPosition - hiscoreSize.X) / 2, positionHiscoreL.Y
+                Vector2 positionHiscore = new Vector2(initial + i * width + (width - hiscoreSize.X) / 2, positionHiscoreL.Y
                     + labelHiscoreSize.Y - 10);
                 TextObject hiscore = new TextObject(player.HiScore.ToString(), nevis44, positionHiscore);
                 hiscore.DrawWithStroke(spriteBatch, 2, new Color(30, 30, 30));
 
                 Vector2 labelLastscoreSize = nevisLabel.MeasureString("LAST SCORE");
-                Vector2 positionLastscoreL = new Vector2(initial + i * startPosition + (startPosition - labelLastscoreSize.X) / 2, positionHiscore.Y
+                Vector2 positionLastscoreL = new Vector2(initial + i * width + (width - labelLastscoreSize.X) / 2, positionHiscore.Y
                     + hiscoreSize.Y + 25);
                 TextObject labelLastscore = new TextObject("LAST SCORE", nevisLabel, positionLastscoreL);
                 labelLastscore.DrawWithStroke(spriteBatch, 2, new Color(30, 30, 30));
 
                 Vector2 lastscoreSize = nevis44.MeasureString(player.LastScore.ToString());
-                Vector2 positionLastscore = new Vector2(initial + i * startPosition + (startPosition - lastscoreSize.X) / 2, positionLastscoreL.Y
+                Vector2 positionLastscore = new Vector2(initial + i * width + (width - lastscoreSize.X) / 2, positionLastscoreL.Y
                     + labelLastscoreSize.Y - 10);
                 TextObject lastscore = new TextObject(player.LastScore.ToString(), nevis44, positionLastscore);
                 lastscore.DrawWithStroke(spriteBatch, 2, new Color(30, 30, 30));
 
                 Vector2 labelAvgscoreSize = nevisLabel.MeasureString("AVG SCORE");
-                Vector2 positionAvgscoreL = new Vector2(initial + i * startPosition + (startPosition - labelAvgscoreSize.X) / 2, positionLastscore.Y
+                Vector2 positionAvgscoreL = new Vector2(initial + i * width + (width - labelAvgscoreSize.X) / 2, positionLastscore.Y
                    + lastscoreSize.Y + 25);
                 TextObject labelAvgscore = new TextObject("AVG SCORE", nevisLabel, positionAvgscoreL);
                 labelAvgscore.DrawWithStroke(spriteBatch, 2, new Color(30, 30, 30));
 
                 Vector2 avgscoreSize = nevis44.MeasureString(player.AvgScore.ToString());
-                Vector2 positionAvgscore = new Vector2(initial + i * startPosition + (startPosition - avgscoreSize.X) / 2, positionAvgscoreL.Y
+                Vector2 positionAvgscore = new Vector2(initial + i * width + (width - avgscoreSize.X) / 2, positionAvgscoreL.Y
                    + labelAvgscoreSize.Y - 10);
                 TextObject avgscore = new TextObject(player.AvgScore.ToString(), nevis44, positionAvgscore);
                 avgscore.DrawWithStroke(spriteBatch, 2, new Color(30, 30, 30));

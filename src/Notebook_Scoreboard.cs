@@ -159,17 +159,17 @@ namespace CALBERA
 
             Vector2 roundLength = nevis44.MeasureString(round);
             // Centred horizontally, 100 px from the top.
-            Vector2 newTextPos = new Vector2((viewportSize.X - roundLength.X) / 2, 100);
-            TextObject newText = new TextObject(round, nevis44, newTextPos);
-            newText.textColor = new Color(50, 50, 50);
-            newText.DrawWithStroke(spriteBatch, 0, Color.Black);
+            Vector2 roundPosition = new Vector2((viewportSize.X - roundLength.X) / 2, 100);
+            TextObject roundLabel = new TextObject(round, nevis44, roundPosition);
+            roundLabel.textColor = new Color(50, 50, 50);
+            roundLabel.DrawWithStroke(spriteBatch, 0, Color.Black);
 
             for (int i = 0; i < GameSession.players.Count(); ++i)
             {
                 PlayerObject player = GameSession.players[i];
 
                 // Each player gets a 210-pixel column, and every text item is centred within it.
-                int scoreSize = 210;
+                int width = 210;
 
                 int xOffset = 0;
 
@@ -194,7 +194,7 @@ namespace CALBERA
                 Vector2 nameSize = nevis24.MeasureString(player.Name);
                 // Column i starts at xOffset + i*210. For example, with 2 players a 100-pixel name
                 // in column 1 lands at 430 + 210 + 55 = 695.
-                Vector2 namePos = new Vector2(xOffset + i * scoreSize + (scoreSize - nameSize.X) / 2, 200);
+                Vector2 namePos = new Vector2(xOffset + i * width + (width - nameSize.X) / 2, 200);
                 TextObject nameText = new TextObject(player.Name, nevis24, namePos);
                 nameText.textColor = nameColor;
                 nameText.DrawWithStroke(spriteBatch, 0, new Color(30, 30, 30));
@@ -202,37 +202,37 @@ namespace CALBERA
                 Vector2 hiLabelLength = nevisLabel.MeasureString("HI SCORE");
                 // Each label sits 25 px below the bottom of the item above it. Each number then
                 // starts 10 px above its label's bottom edge, pulling the pair together.
-                Vector2 hiLabelPos = new Vector2(xOffset + i * scoreSize + (scoreSize - hiLabelLength.X) / 2, namePos.Y + nameSize.Y + 25);
+                Vector2 hiLabelPos = new Vector2(xOffset + i * width + (width - hiLabelLength.X) / 2, namePos.Y + nameSize.Y + 25);
                 TextObject hiLabel = new TextObject("HI SCORE", nevisLabel, hiLabelPos);
                 hiLabel.textColor = new Color(50, 50, 50);
                 hiLabel.DrawWithStroke(spriteBatch, 0, new Color(30, 30, 30));
 
                 Vector2 hiNumberSize = nevis44.MeasureString(player.HiScore.ToString());
-                Vector2 hiNumberPos = new Vector2(xOffset + i * scoreSize + (scoreSize - hiNumberSize.X) / 2, hiLabelPos.Y + hiLabelLength.Y - 10);
+                Vector2 hiNumberPos = new Vector2(xOffset + i * width + (width - hiNumberSize.X) / 2, hiLabelPos.Y + hiLabelLength.Y - 10);
                 TextObject hiNumber = new TextObject(player.HiScore.ToString(), nevis44, hiNumberPos);
                 hiNumber.textColor = new Color(50, 50, 50);
                 hiNumber.DrawWithStroke(spriteBatch, 0, new Color(30, 30, 30));
 
                 Vector2 lastLabelLength = nevisLabel.MeasureString("LAST SCORE");
-                Vector2 lastLabelPos = new Vector2(xOffset + i * scoreSize + (scoreSize - lastLabelLength.X) / 2, hiNumberPos.Y + hiNumberSize.Y + 25);
+                Vector2 lastLabelPos = new Vector2(xOffset + i * width + (width - lastLabelLength.X) / 2, hiNumberPos.Y + hiNumberSize.Y + 25);
                 TextObject lastLabel = new TextObject("LAST SCORE", nevisLabel, lastLabelPos);
                 lastLabel.textColor = new Color(50, 50, 50);
                 lastLabel.DrawWithStroke(spriteBatch, 0, new Color(30, 30, 30));
 
                 Vector2 lastScoreSize = nevis44.MeasureString(player.LastScore.ToString());
-                Vector2 lastNumberPos = new Vector2(xOffset + i * scoreSize + (scoreSize - lastScoreSize.X) / 2, lastLabelPos.Y + lastLabelLength.Y - 10);
+                Vector2 lastNumberPos = new Vector2(xOffset + i * width + (width - lastScoreSize.X) / 2, lastLabelPos.Y + lastLabelLength.Y - 10);
                 TextObject lastNumber = new TextObject(player.LastScore.ToString(), nevis44, lastNumberPos);
                 lastNumber.textColor = new Color(50, 50, 50);
                 lastNumber.DrawWithStroke(spriteBatch, 0, new Color(30, 30, 30));
 
                 Vector2 avgLabelLength = nevisLabel.MeasureString("AVG SCORE");
-                Vector2 avgLabelPos = new Vector2(xOffset + i * scoreSize + (scoreSize - avgLabelLength.X) / 2, lastNumberPos.Y + lastScoreSize.Y + 25);
+                Vector2 avgLabelPos = new Vector2(xOffset + i * width + (width - avgLabelLength.X) / 2, lastNumberPos.Y + lastScoreSize.Y + 25);
                 TextObject avgLabel = new TextObject("AVG SCORE", nevisLabel, avgLabelPos);
                 avgLabel.textColor = new Color(50, 50, 50);
                 avgLabel.DrawWithStroke(spriteBatch, 0, new Color(30, 30, 30));
 
                 Vector2 avgScoreSize = nevis44.MeasureString(player.AvgScore.ToString());
-                Vector2 avgNumberPos = new Vector2(xOffset + i * scoreSize + (scoreSize - avgScoreSize.X) / 2, avgLabelPos.Y + avgLabelLength.Y - 10);
+                Vector2 avgNumberPos = new Vector2(xOffset + i * width + (width - avgScoreSize.X) / 2, avgLabelPos.Y + avgLabelLength.Y - 10);
                 TextObject avgNumber = new TextObject(player.AvgScore.ToString(), nevis44, avgNumberPos);
                 avgNumber.textColor = new Color(50, 50, 50);
                 avgNumber.DrawWithStroke(spriteBatch, 0, new Color(30, 30, 30));

@@ -203,10 +203,10 @@ namespace CALBERA
             Vector2 roundSize = nevis44.MeasureString(round);
 
             // Centres the round header horizontally at y = 100.
-            Vector2 rSize = new Vector2(((viewportSize.X - roundSize.X) / 2), 100);
+            Vector2 roundPos = new Vector2(((viewportSize.X - roundSize.X) / 2), 100);
 
-            TextObject l = new TextObject(round, nevis44, rSize);
-            l.DrawWithStroke(spriteBatch, 2, new Color(75, 75, 135));
+            TextObject roundText = new TextObject(round, nevis44, roundPos);
+            roundText.DrawWithStroke(spriteBatch, 2, new Color(75, 75, 135));
 
             // Each player gets a 210-wide column. The offsets centre the whole block on a
             // 1280-wide screen, for example 4 players: (1280 - 4 * 210) / 2 = 220, and 1 player:
@@ -251,12 +251,12 @@ namespace CALBERA
 
                 Vector2 nameSize = nevis24.MeasureString(currentPlayer.Name);
 
-                Vector2 nSize = new Vector2(xOffset + i * width + (width - nameSize.X) / 2, 200);
+                Vector2 namePos = new Vector2(xOffset + i * width + (width - nameSize.X) / 2, 200);
 
 
-                TextObject t = new TextObject(currentPlayer.Name, nevis24, nSize);
-                t.textColor = color;
-                t.DrawWithStroke(spriteBatch, 2, new Color(30, 30, 30));
+                TextObject nameText = new TextObject(currentPlayer.Name, nevis24, namePos);
+                nameText.textColor = color;
+                nameText.DrawWithStroke(spriteBatch, 2, new Color(30, 30, 30));
 
 
 
@@ -264,56 +264,56 @@ namespace CALBERA
 
                 // Each row is placed below the measured height of the row above plus a 25-pixel
                 // gap, so changing the fonts moves everything consistently.
-                Vector2 hilSize = new Vector2(xOffset + i * width + (width - hiLabelSize.X) / 2, nSize.Y + nameSize.Y + 25);
+                Vector2 hiLabelPos = new Vector2(xOffset + i * width + (width - hiLabelSize.X) / 2, namePos.Y + nameSize.Y + 25);
 
-                TextObject l2 = new TextObject("HI SCORE", nevisLabel, hilSize);
-                l2.DrawWithStroke(spriteBatch, 2, new Color(75, 75, 135));
+                TextObject hiLabel = new TextObject("HI SCORE", nevisLabel, hiLabelPos);
+                hiLabel.DrawWithStroke(spriteBatch, 2, new Color(75, 75, 135));
 
                 Vector2 hiSize = nevis44.MeasureString(currentPlayer.HiScore.ToString());
 
                 // The -10 pulls each score value up toward its label to remove the font's spare
                 // top spacing.
-                Vector2 nSize2 = new Vector2(xOffset + i * width + (width - hiSize.X) / 2, hilSize.Y + hiLabelSize.Y - 10);
+                Vector2 hiScorePos = new Vector2(xOffset + i * width + (width - hiSize.X) / 2, hiLabelPos.Y + hiLabelSize.Y - 10);
 
 
-                TextObject h = new TextObject(currentPlayer.HiScore.ToString(), nevis44, nSize2);
-                h.DrawWithStroke(spriteBatch, 2, new Color(75, 75, 135));
+                TextObject hiScore = new TextObject(currentPlayer.HiScore.ToString(), nevis44, hiScorePos);
+                hiScore.DrawWithStroke(spriteBatch, 2, new Color(75, 75, 135));
 
 
                 Vector2 lstLabelSize = nevisLabel.MeasureString("LAST SCORE");
 
-                Vector2 lstSize = new Vector2(xOffset + i * width + (width - lstLabelSize.X) / 2, nSize2.Y + hiSize.Y + 25);
+                Vector2 lstLabelPos = new Vector2(xOffset + i * width + (width - lstLabelSize.X) / 2, hiScorePos.Y + hiSize.Y + 25);
 
-                TextObject l3 = new TextObject("LAST SCORE", nevisLabel, lstSize);
-                l3.DrawWithStroke(spriteBatch, 2, new Color(75, 75, 135));
+                TextObject lstLabel = new TextObject("LAST SCORE", nevisLabel, lstLabelPos);
+                lstLabel.DrawWithStroke(spriteBatch, 2, new Color(75, 75, 135));
 
                 Vector2 lstScoreSize = nevis44.MeasureString(currentPlayer.LastScore.ToString());
 
-                Vector2 nSize3 = new Vector2(xOffset + i * width + (width - lstScoreSize.X) / 2, lstSize.Y + lstLabelSize.Y - 10);
+                Vector2 lstScorePos = new Vector2(xOffset + i * width + (width - lstScoreSize.X) / 2, lstLabelPos.Y + lstLabelSize.Y - 10);
 
 
                 TextObject lastScore =
                     new TextObject(currentPlayer.LastScore.ToString(),
-                        nevis44, nSize3);
+                        nevis44, lstScorePos);
 
                 lastScore.DrawWithStroke(spriteBatch, 2, new Color(75, 75, 135));
 
                 Vector2 avgLabelSize = nevisLabel.MeasureString("AVG SCORE");
 
-                Vector2 avgSize = new Vector2(xOffset + i * width + (width - avgLabelSize.X) / 2, nSize3.Y + lstScoreSize.Y + 25);
+                Vector2 avgLabelPos = new Vector2(xOffset + i * width + (width - avgLabelSize.X) / 2, lstScorePos.Y + lstScoreSize.Y + 25);
 
-                TextObject l4 = new TextObject("AVG SCORE", nevisLabel, avgSize);
-                l4.DrawWithStroke(spriteBatch, 2, new Color(75, 75, 135));
+                TextObject avgLabel = new TextObject("AVG SCORE", nevisLabel, avgLabelPos);
+                avgLabel.DrawWithStroke(spriteBatch, 2, new Color(75, 75, 135));
 
                 Vector2 avgScoreSize = nevis44.MeasureString(currentPlayer.AvgScore.ToString());
 
-                Vector2 nSize4 = new Vector2(xOffset + i * width + (width - avgScoreSize.X) / 2, avgSize.Y + avgLabelSize.Y - 10);
+                Vector2 avgScorePos = new Vector2(xOffset + i * width + (width - avgScoreSize.X) / 2, avgLabelPos.Y + avgLabelSize.Y - 10);
 
-                TextObject a =
+                TextObject avgScore =
                     new TextObject(currentPlayer.AvgScore.ToString(),
-                        nevis44, nSize4);
+                        nevis44, avgScorePos);
 
-                a.DrawWithStroke(spriteBatch, 2, new Color(75, 75, 135));
+                avgScore.DrawWithStroke(spriteBatch, 2, new Color(75, 75, 135));
             }
 
             spriteBatch.End();

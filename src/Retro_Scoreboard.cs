@@ -186,66 +186,66 @@ namespace CALBERA
                     padding = 535;
                 }
 
-                Color lime;
+                Color nameColor;
 
                 // Only the entry returned by currentPlayer() gets a lime name; the others stay
                 // white.
                 if (GameSession.currentPlayer() == GameSession.players[i])
                 {
-                    lime = Color.Lime;
+                    nameColor = Color.Lime;
                 }
                 else
                 {
-                    lime = Color.White;
+                    nameColor = Color.White;
                 }
 
-                Vector2 f_size = nevis24.MeasureString(p.Name);
+                Vector2 name_size = nevis24.MeasureString(p.Name);
                 // x = padding + column start + centring. Four players, i = 1, name 100 px wide:
                 // 220 + 210 + 55 = 485.
-                Vector2 f_pos = new Vector2(padding + (i * SCORE_BOX_WIDTH) + (SCORE_BOX_WIDTH - f_size.X) / 2, 200);
+                Vector2 name_pos = new Vector2(padding + (i * SCORE_BOX_WIDTH) + (SCORE_BOX_WIDTH - name_size.X) / 2, 200);
 
-                TextObject f_tobj = new TextObject(p.Name, nevis24, f_pos);
-                f_tobj.textColor = lime;
-                f_tobj.DrawWithStroke(spriteBatch, 2, Color.Green);
+                TextObject name_tobj = new TextObject(p.Name, nevis24, name_pos);
+                name_tobj.textColor = nameColor;
+                name_tobj.DrawWithStroke(spriteBatch, 2, Color.Green);
 
-                Vector2 n_size = nevisLabel.MeasureString("HI SCORE");
+                Vector2 label_size = nevisLabel.MeasureString("HI SCORE");
                 // Each label sits 25 px below the text above it. Each score is then pulled 10 px
                 // up into its label's measured height.
-                Vector2 n_pos = new Vector2(padding + (i * SCORE_BOX_WIDTH) + (SCORE_BOX_WIDTH - n_size.X) / 2, f_pos.Y + f_size.Y + 25);
+                Vector2 label_pos = new Vector2(padding + (i * SCORE_BOX_WIDTH) + (SCORE_BOX_WIDTH - label_size.X) / 2, name_pos.Y + name_size.Y + 25);
 
-                TextObject n_tobj = new TextObject("HI SCORE", nevisLabel, n_pos);
-                n_tobj.DrawWithStroke(spriteBatch, 2, Color.Green);
+                TextObject label_tobj = new TextObject("HI SCORE", nevisLabel, label_pos);
+                label_tobj.DrawWithStroke(spriteBatch, 2, Color.Green);
 
                 Vector2 score_size = nevis44.MeasureString(p.HiScore.ToString());
-                Vector2 score_pos = new Vector2(padding + (i * SCORE_BOX_WIDTH) + (SCORE_BOX_WIDTH - score_size.X) / 2, n_pos.Y + n_size.Y - 10);
+                Vector2 score_pos = new Vector2(padding + (i * SCORE_BOX_WIDTH) + (SCORE_BOX_WIDTH - score_size.X) / 2, label_pos.Y + label_size.Y - 10);
 
                 TextObject tobj = new TextObject(p.HiScore.ToString(), nevis44, score_pos);
                 tobj.DrawWithStroke(spriteBatch, 2, Color.Green);
 
                 // for last score
 
-                Vector2 f_size2 = nevisLabel.MeasureString("LAST SCORE");
-                Vector2 f_pos2 = new Vector2(padding + (i * SCORE_BOX_WIDTH) + (SCORE_BOX_WIDTH - f_size2.X) / 2, score_pos.Y + score_size.Y + 25);
+                Vector2 label_size2 = nevisLabel.MeasureString("LAST SCORE");
+                Vector2 label_pos2 = new Vector2(padding + (i * SCORE_BOX_WIDTH) + (SCORE_BOX_WIDTH - label_size2.X) / 2, score_pos.Y + score_size.Y + 25);
 
-                TextObject f_tobj2 = new TextObject("LAST SCORE", nevisLabel, f_pos2);
-                f_tobj2.DrawWithStroke(spriteBatch, 2, Color.Green);
+                TextObject label_tobj2 = new TextObject("LAST SCORE", nevisLabel, label_pos2);
+                label_tobj2.DrawWithStroke(spriteBatch, 2, Color.Green);
 
                 Vector2 score_size2 = nevis44.MeasureString(p.LastScore.ToString());
-                Vector2 score_pos2 = new Vector2(padding + (i * SCORE_BOX_WIDTH) + (SCORE_BOX_WIDTH - score_size2.X) / 2, f_pos2.Y + f_size2.Y - 10);
+                Vector2 score_pos2 = new Vector2(padding + (i * SCORE_BOX_WIDTH) + (SCORE_BOX_WIDTH - score_size2.X) / 2, label_pos2.Y + label_size2.Y - 10);
 
                 TextObject tobj2 = new TextObject(p.LastScore.ToString(), nevis44, score_pos2);
                 tobj2.DrawWithStroke(spriteBatch, 2, Color.Green);
 
                 // for avg score
 
-                Vector2 f_size3 = nevisLabel.MeasureString("AVG SCORE");
-                Vector2 f_pos3 = new Vector2(padding + (i * SCORE_BOX_WIDTH) + (SCORE_BOX_WIDTH - f_size3.X) / 2, score_pos2.Y + score_size2.Y + 25);
+                Vector2 label_size3 = nevisLabel.MeasureString("AVG SCORE");
+                Vector2 label_pos3 = new Vector2(padding + (i * SCORE_BOX_WIDTH) + (SCORE_BOX_WIDTH - label_size3.X) / 2, score_pos2.Y + score_size2.Y + 25);
 
-                TextObject f_tobj3 = new TextObject("AVG SCORE", nevisLabel, f_pos3);
-                f_tobj3.DrawWithStroke(spriteBatch, 2, Color.Green);
+                TextObject label_tobj3 = new TextObject("AVG SCORE", nevisLabel, label_pos3);
+                label_tobj3.DrawWithStroke(spriteBatch, 2, Color.Green);
 
                 Vector2 score_size3 = nevis44.MeasureString(p.AvgScore.ToString());
-                Vector2 score_pos3 = new Vector2(padding + (i * SCORE_BOX_WIDTH) + (SCORE_BOX_WIDTH - score_size3.X) / 2, f_pos3.Y + f_size3.Y - 10);
+                Vector2 score_pos3 = new Vector2(padding + (i * SCORE_BOX_WIDTH) + (SCORE_BOX_WIDTH - score_size3.X) / 2, label_pos3.Y + label_size3.Y - 10);
 
                 TextObject tobj3 = new TextObject(p.AvgScore.ToString(), nevis44, score_pos3);
                 tobj3.DrawWithStroke(spriteBatch, 2, Color.Green);
