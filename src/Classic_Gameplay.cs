@@ -785,10 +785,10 @@ namespace CALBERA
             spriteBatch.Draw(powerupTexture, hiScorePosition + new Vector2(0,2), null, Color.White, 0f, Vector2.Zero, 0.30f, SpriteEffects.None, 0f);
             // The small readout next to the power-up icon shows speed divided by 10, so it rises
             // by 0.025 with each power-up collected.
-            float hiScore = speed / 10f;
-            TextObject hiScoreCount = new TextObject(hiScore.ToString(), nevis24, hiScorePosition + new Vector2(35, 0));
-            hiScoreCount.textColor = Color.White;
-            hiScoreCount.DrawWithStroke(spriteBatch, 1.0f, new Color((byte)75, (byte)75, (byte)135));
+            float numSpeed = speed / 10f;
+            TextObject numSpeedText = new TextObject(numSpeed.ToString(), nevis24, hiScorePosition + new Vector2(35, 0));
+            numSpeedText.textColor = Color.White;
+            numSpeedText.DrawWithStroke(spriteBatch, 1.0f, new Color((byte)75, (byte)75, (byte)135));
             TextObject scoreCount = new TextObject(score.ToString(), nevis72, scorePosition);
             scoreCount.DrawWithStroke(spriteBatch, 2.0f, new Color((byte)75, (byte)75, (byte)135));
 

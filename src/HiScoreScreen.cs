@@ -354,17 +354,17 @@ namespace CALBERA
                         Vector2 position = new Vector2(
                                 220,
                                 205 + 37 * i);
-                        TextObject notebook = new TextObject(
+                        TextObject noteText = new TextObject(
                             classicScores[i].Note, nevis24, position);
-                        notebook.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
+                        noteText.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
 
                         textDimensions = nevis24.MeasureString(classicScores[i].Gamertag);
                         position = new Vector2(
                                 520,
                                 205 + 37 * i);
-                        TextObject retro = new TextObject(
+                        TextObject gamertagText = new TextObject(
                             classicScores[i].Gamertag, nevis24, position);
-                        retro.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
+                        gamertagText.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
 
                         // The score is centred in a 150-wide column at x = 910. For example, a
                         // 50-wide string lands at 910 + 50 = 960.
@@ -372,9 +372,9 @@ namespace CALBERA
                         position = new Vector2(
                                 910 + (150 - textDimensions.X) / 2,
                                 205 + 37 * i);
-                        TextObject classic = new TextObject(
+                        TextObject scoreText = new TextObject(
                             classicScores[i].Score.ToString(), nevis24, position);
-                        classic.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
+                        scoreText.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
                     }
                     break;
                 // Cases 1 to 3 repeat the case 0 layout, each with its own mode's array and title.
@@ -386,25 +386,25 @@ namespace CALBERA
                         Vector2 position = new Vector2(
                                 220,
                                 205 + 37 * i);
-                        TextObject notebook = new TextObject(
+                        TextObject noteText = new TextObject(
                             retroScores[i].Note, nevis24, position);
-                        notebook.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
+                        noteText.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
 
                         textDimensions = nevis24.MeasureString(retroScores[i].Gamertag);
                         position = new Vector2(
                                 520,
                                 205 + 37 * i);
-                        TextObject retro = new TextObject(
+                        TextObject gamertagText = new TextObject(
                             retroScores[i].Gamertag, nevis24, position);
-                        retro.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
+                        gamertagText.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
 
                         textDimensions = nevis24.MeasureString(retroScores[i].Score.ToString());
                         position = new Vector2(
                                 910 + (150 - textDimensions.X) / 2,
                                 205 + 37 * i);
-                        TextObject classic = new TextObject(
+                        TextObject scoreText = new TextObject(
                             retroScores[i].Score.ToString(), nevis24, position);
-                        classic.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
+                        scoreText.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
                     }
                     break;
                 case 2:
@@ -415,25 +415,25 @@ namespace CALBERA
                         Vector2 position = new Vector2(
                                 220,
                                 205 + 37 * i);
-                        TextObject notebook = new TextObject(
+                        TextObject noteText = new TextObject(
                             rainbowScores[i].Note, nevis24, position);
-                        notebook.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
+                        noteText.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
 
                         textDimensions = nevis24.MeasureString(rainbowScores[i].Gamertag);
                         position = new Vector2(
                                 520,
                                 205 + 37 * i);
-                        TextObject retro = new TextObject(
+                        TextObject gamertagText = new TextObject(
                             rainbowScores[i].Gamertag, nevis24, position);
-                        retro.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
+                        gamertagText.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
 
                         textDimensions = nevis24.MeasureString(rainbowScores[i].Score.ToString());
                         position = new Vector2(
                                 910 + (150 - textDimensions.X) / 2,
                                 205 + 37 * i);
-                        TextObject classic = new TextObject(
+                        TextObject scoreText = new TextObject(
                             rainbowScores[i].Score.ToString(), nevis24, position);
-                        classic.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
+                        scoreText.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
                     }
                     break;
                 case 3:
@@ -444,25 +444,25 @@ namespace CALBERA
                         Vector2 position = new Vector2(
                                 220,
                                 205 + 37 * i);
-                        TextObject notebook = new TextObject(
+                        TextObject noteText = new TextObject(
                             notebookScores[i].Note, nevis24, position);
-                        notebook.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
+                        noteText.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
 
                         textDimensions = nevis24.MeasureString(notebookScores[i].Gamertag);
                         position = new Vector2(
                                 520,
                                 205 + 37 * i);
-                        TextObject retro = new TextObject(
+                        TextObject gamertagText = new TextObject(
                             notebookScores[i].Gamertag, nevis24, position);
-                        retro.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
+                        gamertagText.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
 
                         textDimensions = nevis24.MeasureString(notebookScores[i].Score.ToString());
                         position = new Vector2(
                                 910 + (150 - textDimensions.X) / 2,
                                 205 + 37 * i);
-                        TextObject classic = new TextObject(
+                        TextObject scoreText = new TextObject(
                             notebookScores[i].Score.ToString(), nevis24, position);
-                        classic.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
+                        scoreText.DrawWithStroke(spriteBatch, 0, new Color(75, 75, 135));
                     }
                     break;
             }

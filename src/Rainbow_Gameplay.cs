@@ -177,12 +177,12 @@ namespace CALBERA
                 // Floor tiles are laid edge to edge by texture width, with Y in the range 605 to
                 // 680. Their velocity is fixed here from the starting speed, so later pickups do
                 // not make the walls move faster.
-                GameObject object_obs = new GameObject(temp, new Vector2(i*temp.Width, 680 - ((float)random.NextDouble()*75)), new Vector2(-speed - 5, 0));
-                floor.objects.Add(object_obs);
+                GameObject object_floor = new GameObject(temp, new Vector2(i*temp.Width, 680 - ((float)random.NextDouble()*75)), new Vector2(-speed - 5, 0));
+                floor.objects.Add(object_floor);
 
                 Texture2D temp2 = asteroidTextures[random.Next(0, 3)];
                 // Each ceiling tile sits 710 pixels above the floor tile in its column.
-                GameObject object_ceiling = new GameObject(temp2, new Vector2(object_obs.position.X, object_obs.position.Y - (710)), new Vector2(-speed - 5, 0));
+                GameObject object_ceiling = new GameObject(temp2, new Vector2(object_floor.position.X, object_floor.position.Y - (710)), new Vector2(-speed - 5, 0));
                 ceiling.objects.Add(object_ceiling);
             }
             #endregion new_object_manager
@@ -748,8 +748,8 @@ namespace CALBERA
             #region draw_powerup_and_fuel
             spriteBatch.Draw(powerupTexture, hiScorePosition + new Vector2(0, 2), null, Color.White, 0f, Vector2.Zero, 0.3f, SpriteEffects.None, 0f);
             // The meter shows speed divided by 10, so a speed of 12.5 reads as "1.25".
-            float speed_percent = speed / 10;
-            TextObject speedMeterText = new TextObject(speed_percent.ToString(), nevis24, hiScorePosition + new Vector2(35, 0)); speedMeterText.textColor = Color.White;
+            float numSpeed = speed / 10;
+            TextObject speedMeterText = new TextObject(numSpeed.ToString(), nevis24, hiScorePosition + new Vector2(35, 0)); speedMeterText.textColor = Color.White;
             speedMeterText.DrawWithStroke(spriteBatch, 1, new Color(75, 75, 135));
 
             TextObject scoreText = new TextObject(score.ToString(), nevis72, scorePosition);

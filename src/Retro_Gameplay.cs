@@ -787,13 +787,13 @@ namespace CALBERA
             batch.Draw(powerupTexture, hiScorePosition + new Vector2(0, 2), null, Color.White, 0, Vector2.Zero, 0.30f, SpriteEffects.None, 0);
 
             // Shown next to the powerup icon as speed/10. A powerup raises it by 0.025.
-            float hiScore = speed / 10;
-            TextObject hiScoreText = new TextObject(hiScore.ToString(), nevis24, hiScorePosition + new Vector2(35, 0));
-            hiScoreText.textColor = Color.White;
-            hiScoreText.DrawWithStroke(batch, 1f, Color.Green);
+            float numSpeed = speed / 10;
+            TextObject numSpeedText = new TextObject(numSpeed.ToString(), nevis24, hiScorePosition + new Vector2(35, 0));
+            numSpeedText.textColor = Color.White;
+            numSpeedText.DrawWithStroke(batch, 1f, Color.Green);
 
-            TextObject t = new TextObject(score.ToString(), nevis72, scorePosition);
-            t.DrawWithStroke(batch, 2f, Color.Green);
+            TextObject scoreText = new TextObject(score.ToString(), nevis72, scorePosition);
+            scoreText.DrawWithStroke(batch, 2f, Color.Green);
 
             particleEngine.Draw(batch);
 

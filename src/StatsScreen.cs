@@ -157,37 +157,37 @@ namespace CALBERA
 			{
 				// Asks for at most one entry, so only the first result returned is shown.
 				Highscore[] s = Storage.Instance.QueryHighscores(name, "Classic" + i, null, null, 1);	
-				int j = 0;
+				int score = 0;
 				if (s.Length > 0)
-					j = s.First().Score;
-				classicScores[i] = j;
+					score = s.First().Score;
+				classicScores[i] = score;
 			}
 			
 			for (int i = 0; i < 5; i++)
 			{
 				Highscore[] s = Storage.Instance.QueryHighscores(name, "Retro" + i, null, null, 1);	
-				int j = 0;
+				int score = 0;
 				if (s.Length > 0)
-					j = s.First().Score;
-				retroScores[i] = j;
+					score = s.First().Score;
+				retroScores[i] = score;
 			}
 			
 			for (int i = 0; i < 5; i++)
 			{
 				Highscore[] s = Storage.Instance.QueryHighscores(name, "Double Rainbow" + i, null, null, 1);	
-				int j = 0;
+				int score = 0;
 				if (s.Length > 0)
-					j = s.First().Score;
-				rainbowScores[i] = j;
+					score = s.First().Score;
+				rainbowScores[i] = score;
 			}
 			
 			for (int i = 0; i < 5; i++)
 			{
 				Highscore[] s = Storage.Instance.QueryHighscores(name, "Notebook" + i, null, null, 1);	
-				int j = 0;
+				int score = 0;
 				if (s.Length > 0)
-					j = s.First().Score;
-				notebookScores[i] = j;
+					score = s.First().Score;
+				notebookScores[i] = score;
 			}
 		}
 		

@@ -226,9 +226,9 @@ namespace CALBERA
  
             for (int i = 0; i < 12; i++)
             {
-                GameObject thing = new GameObject();
-                thing.sprite = smokePuff;
-                smoke.Add(thing);
+                GameObject puff = new GameObject();
+                puff.sprite = smokePuff;
+                smoke.Add(puff);
             }
  
             smokeIndex = 0;
@@ -865,14 +865,14 @@ namespace CALBERA
                             if (OptionsMenuScreen.vibration == true)
                                 GamePad.SetVibration(ControllingPlayer.Value, 0.4f, .60f);
 
-                            float soundIterator = 0.01f;
+                            float increment = 0.01f;
 
                             // While thrust is held, the engine loop fades in by 0.01 per input
                             // call up to about 0.2. When thrust is released it fades back out to
                             // near zero.
-                            if (engineSFX.Volume <= 0.2f - soundIterator)
+                            if (engineSFX.Volume <= 0.2f - increment)
                             {
-                                engineSFX.Volume += soundIterator;
+                                engineSFX.Volume += increment;
                             }
 
                             shipObject.rotation = -0.04f;
@@ -881,11 +881,11 @@ namespace CALBERA
                 }
                 else
                 {
-                    float soundIterator = 0.01f;
+                    float increment = 0.01f;
 
-                    if (engineSFX.Volume >= soundIterator)
+                    if (engineSFX.Volume >= increment)
                     {
-                        engineSFX.Volume -= soundIterator;
+                        engineSFX.Volume -= increment;
                     }
 
                     // Releasing thrust always stops the gamepad rumble, whatever the vibration
@@ -943,16 +943,16 @@ namespace CALBERA
  
             sB.Draw(powerupTexture, hiScorePosition + new Vector2(0f, 2), null, Color.White, 0f, Vector2.Zero, 0.30f, SpriteEffects.None, 0f);
             float multiplier = speed / 10;
-            TextObject score = new TextObject(powerup_count.ToString(), nevis24, hiScorePosition + new Vector2(35, 0));
-            score.textColor = Color.White;
-            score.DrawWithStroke(sB, 0f, new Color(75, 75, 135));
+            TextObject powerupCountText = new TextObject(powerup_count.ToString(), nevis24, hiScorePosition + new Vector2(35, 0));
+            powerupCountText.textColor = Color.White;
+            powerupCountText.DrawWithStroke(sB, 0f, new Color(75, 75, 135));
  
             // Progress is the share of the stage time already used. For example, 90 s left of 180
             // gives 100 - 50 = 50%.
             int progress = (int)(100 - (Math.Round((levelTimer / levelTimerInit) * 100)));
  
-            TextObject tObj = new TextObject(progress.ToString() + "%", nevis72, scorePosition);
-            tObj.DrawWithStroke(sB, 0f, new Color(75, 75, 135));
+            TextObject progressText = new TextObject(progress.ToString() + "%", nevis72, scorePosition);
+            progressText.DrawWithStroke(sB, 0f, new Color(75, 75, 135));
  
             particleEngine.Draw(sB);
  
@@ -977,8 +977,8 @@ namespace CALBERA
                 // The start banner is positioned relative to scorePosition.X, so it slides in
                 // together with the progress label.
                 sB.Draw(scoreBG, new Vector2(0, 293), Color.White);
-                TextObject hiScore = new TextObject("PRESS A TO BEGIN", nevis72, new Vector2(scorePosition.X + 85, 300));
-                hiScore.DrawWithStroke(sB, 0f, new Color(75, 75, 135));
+                TextObject startText = new TextObject("PRESS A TO BEGIN", nevis72, new Vector2(scorePosition.X + 85, 300));
+                startText.DrawWithStroke(sB, 0f, new Color(75, 75, 135));
             }
  
             crash.Draw(sB);
