@@ -206,7 +206,7 @@ namespace CALBERA
             textAnimation.Start();
 
             //the crash object scaling
-            var myAnimation = new FloatFromToAnimation(Game1.clockManager)
+            var crashAnimation = new FloatFromToAnimation(Game1.clockManager)
             {
                 From = 0.65f,
                 To = 0.75f,
@@ -214,7 +214,7 @@ namespace CALBERA
                 ProgressTransform = ProgressTransforms.Decelerate(2),
                 Apply = (scale) => crash.scale = scale
             };
-            myAnimation.Start();
+            crashAnimation.Start();
 
 
             // Loading can take a while. Resetting elapsed time keeps the first Update from
@@ -305,7 +305,7 @@ namespace CALBERA
                 {
                     // Slides the score 2000 px to the right, which is past the right edge for any
                     // start inside the viewport, while the loading screen takes over.
-                    var continueAnimation = new Vector2FromToAnimation(Game1.clockManager)
+                    var scoreAnimation = new Vector2FromToAnimation(Game1.clockManager)
                     {
                         From = scorePosition,
                         To = new Vector2(scorePosition.X + 2000, scorePosition.Y),
@@ -313,7 +313,7 @@ namespace CALBERA
                         ProgressTransform = ProgressTransforms.Accelerate(8),
                         Apply = (v) => scorePosition = v
                     };
-                    continueAnimation.Start();
+                    scoreAnimation.Start();
 
                     // The quote follows the score out 0.1 s later, mirroring the staggered entry.
                     var textAnimation = new Vector2FromToAnimation(Game1.clockManager)

@@ -27,11 +27,11 @@ namespace CALBERA
         public int index;
 
         /// <summary>
-        /// Pre-sizes the list to hold i objects; index is left at its default of 0.
+        /// Pre-sizes the list to hold capacity objects; index is left at its default of 0.
         /// </summary>
-        public GameObjectManager(int i)
+        public GameObjectManager(int capacity)
         {
-            objects = new List<GameObject>(i);
+            objects = new List<GameObject>(capacity);
         }
 
         /// <summary>

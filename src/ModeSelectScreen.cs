@@ -17,23 +17,23 @@ namespace CALBERA
             : base("")
         {
             // Create our menu entries.
-            MenuEntry StoryMode = new MenuEntry("CLASSIC MODE");
-            MenuEntry Survival = new MenuEntry("RETRO MODE");
-            MenuEntry Multiplayer = new MenuEntry("DOUBLE RAINBOW MODE");
+            MenuEntry classicMode = new MenuEntry("CLASSIC MODE");
+            MenuEntry retroMode = new MenuEntry("RETRO MODE");
+            MenuEntry rainbowMode = new MenuEntry("DOUBLE RAINBOW MODE");
             MenuEntry notebookMode = new MenuEntry("NOTEBOOK MODE");
             MenuEntry BackMenu = new MenuEntry("BACK");
 
             // Hook up menu event handlers.
-            StoryMode.Selected += ClassicSelected;
-            Survival.Selected += RetroSelected;
-            Multiplayer.Selected += RainbowSelected;
+            classicMode.Selected += ClassicSelected;
+            retroMode.Selected += RetroSelected;
+            rainbowMode.Selected += RainbowSelected;
             notebookMode.Selected += NotebookSelected;
             BackMenu.Selected += BackSelected;
 
             // Add entries to the menu.
-            MenuEntries.Add(StoryMode);
-            MenuEntries.Add(Survival);
-            MenuEntries.Add(Multiplayer);
+            MenuEntries.Add(classicMode);
+            MenuEntries.Add(retroMode);
+            MenuEntries.Add(rainbowMode);
             MenuEntries.Add(notebookMode);
             MenuEntries.Add(BackMenu);
         }

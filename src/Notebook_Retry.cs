@@ -199,8 +199,8 @@ namespace CALBERA
             };
             textAnim.Start();
 
-            // anim out the ficon
-            FloatFromToAnimation camAnim = new FloatFromToAnimation(Game1.clockManager)
+            // the crash object scaling
+            FloatFromToAnimation crashAnim = new FloatFromToAnimation(Game1.clockManager)
             {
                 From = 0.65f,
                 To = 0.75f,
@@ -208,7 +208,7 @@ namespace CALBERA
                 ProgressTransform = ProgressTransforms.Decelerate(2.0f),
                 Apply = v => crash.scale = v
             };
-            camAnim.Start();
+            crashAnim.Start();
 
             #endregion
 

@@ -238,11 +238,11 @@ namespace CALBERA
         {
             // currentPlayerIndex is 1-based here: player 1 reads players[0], and a value of 0
             // would index -1 and throw.
-            string tempString = GameSession.players[GameSession.currentPlayerIndex - 1].Name + " - Round " + GameSession.currentRound;
+            string roundText = GameSession.players[GameSession.currentPlayerIndex - 1].Name + " - Round " + GameSession.currentRound;
 
             Viewport vp = ScreenManager.GraphicsDevice.Viewport;
             Vector2 viewportSize = new Vector2(vp.Width, vp.Height);
-            Vector2 textSize = nevis24.MeasureString(tempString);
+            Vector2 textSize = nevis24.MeasureString(roundText);
             Vector2 textPosition = (viewportSize - textSize) / 2;
 
             ScreenManager.GraphicsDevice.Clear(ClearOptions.Target, Color.White, 0, 0);
@@ -324,7 +324,7 @@ namespace CALBERA
 
                 bottomText.DrawWithStroke(spriteBatch, 2, Color.Green);
                 spriteBatch.Draw(scoreBG, new Vector2(0, 275), Color.White);
-                spriteBatch.DrawString(nevis24, tempString, new Vector2(textPosition.X, textPosition.Y - 25), Color.White);
+                spriteBatch.DrawString(nevis24, roundText, new Vector2(textPosition.X, textPosition.Y - 25), Color.White);
                 spriteBatch.DrawString(nevis24, "Press A to Continue, B to Exit", new Vector2(continuePosition.X + 400, vp.Height - 110), Color.White);
             }
             // The fade below uses 255 minus TransitionAlpha: alpha 255 gives no fade and alpha 0
