@@ -788,9 +788,9 @@ namespace CALBERA
             float numSpeed = speed / 10f;
             TextObject numSpeedText = new TextObject(numSpeed.ToString(), nevis24, hiScorePosition + new Vector2(35, 0));
             numSpeedText.textColor = Color.White;
-            numSpeedText.DrawWithStroke(spriteBatch, 1.0f, new Color((byte)75, (byte)75, (byte)135));
+            numSpeedText.DrawWithStroke(spriteBatch, 1.0f, new Color(75, 75, 135));
             TextObject scoreCount = new TextObject(score.ToString(), nevis72, scorePosition);
-            scoreCount.DrawWithStroke(spriteBatch, 2.0f, new Color((byte)75, (byte)75, (byte)135));
+            scoreCount.DrawWithStroke(spriteBatch, 2.0f, new Color(75, 75, 135));
 
             particleEngine.Draw(spriteBatch);
             spriteBatch.Draw(this.shipObject.sprite, this.shipObject.position, null, this.shipObject.color, this.shipObject.rotation, this.shipObject.center, 1f, SpriteEffects.None, 0f);
@@ -810,7 +810,7 @@ namespace CALBERA
             {
                 spriteBatch.Draw(scoreBG, new Vector2(0, 293), Color.White);
                 TextObject startText = new TextObject("PRESS A TO BEGIN", nevis72, new Vector2(scorePosition.X + 85, 300));
-                startText.DrawWithStroke(spriteBatch, 2.0f, new Color((byte)75, (byte)75, (byte)135));
+                startText.DrawWithStroke(spriteBatch, 2.0f, new Color(75, 75, 135));
             }
 
             // The crash sprite is drawn after the ship and obstacles so that it covers them.
